@@ -43,6 +43,8 @@ var statistics = UnityEngine.Object.FindObjectOfType<PlayerStatistics>();
 Show("Player statistics", statistics.transform);
 Console.WriteLine($"  badge: {statistics.playerBadge.sprite?.name}, level filler: {statistics.playerLevelFiller.fillAmount:0.00}");
 Show("Leaderboard", UnityEngine.Object.FindObjectOfType<LeaderBoardManager>().transform);
+// The main menu's free-cash button.
+manager.SpecialRewardedAds();
 Console.WriteLine("Cash: " + PlayerPrefs.GetInt("Cash", 0));
 Show("Popups", manager.CanvasObj.transform);
 

@@ -82,6 +82,7 @@ public class IntegrationManager : MonoBehaviour
         }
         if (hasInappPurchases)
         {
+            UM_InAppPurchaseManager.Client.OnBillingConnectFinished += OnConnectFinished;
             UM_InAppPurchaseManager.Client.Connect();
         }
 
@@ -439,7 +440,8 @@ public class IntegrationManager : MonoBehaviour
                 {
                     if (typeOfReward.Equals("Cash"))
                     {
-
+                        var mmc = FindObjectOfType<MainMenuController>();
+                        mmc.addCashAfterPurchasing(valueOfReward, false);
                     }
                     else if (typeOfReward.Equals("Gold"))
                     {
@@ -453,6 +455,7 @@ public class IntegrationManager : MonoBehaviour
                 }
             };
             HZIncentivizedAd.SetDisplayListener(listener);
+            HZIncentivizedAd.Show();
         }
         else
         {
@@ -496,6 +499,7 @@ public class IntegrationManager : MonoBehaviour
                 }
             };
             HZIncentivizedAd.SetDisplayListener(listener);
+            HZIncentivizedAd.Show();
         }
         else
         {

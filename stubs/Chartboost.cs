@@ -32,8 +32,8 @@ namespace ChartboostSDK
         public static void setAutoCacheAds(bool autoCacheAds) { }
         public static void cacheInterstitial(CBLocation location) => Cache("interstitial", location);
         public static void cacheRewardedVideo(CBLocation location) => Cache("rewarded video", location);
-        public static bool hasInterstitial(CBLocation location) => cached.Contains("interstitial " + location);
-        public static bool hasRewardedVideo(CBLocation location) => cached.Contains("rewarded video " + location);
+        public static bool hasInterstitial(CBLocation location) => !Host.offline && cached.Contains("interstitial " + location);
+        public static bool hasRewardedVideo(CBLocation location) => !Host.offline && cached.Contains("rewarded video " + location);
 
         public static void showInterstitial(CBLocation location)
         {
@@ -54,7 +54,7 @@ namespace ChartboostSDK
 
         static bool Show(string kind, CBLocation location)
         {
-            if (!cached.Remove(kind + " " + location)) return false;
+            if (Host.offline || !cached.Remove(kind + " " + location)) return false;
             Debug.Log("Chartboost " + kind + " shown at " + location);
             return true;
         }

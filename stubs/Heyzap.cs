@@ -20,11 +20,11 @@ namespace Heyzap
     {
         static bool available;
         public static void Fetch() => available |= HeyzapAds.started;
-        public static bool IsAvailable() => available;
+        public static bool IsAvailable() => available && !Host.offline;
 
         public static void Show()
         {
-            if (!available) return;
+            if (!IsAvailable()) return;
             available = false;
             Debug.Log("Heyzap interstitial shown");
         }
@@ -38,12 +38,12 @@ namespace Heyzap
         static AdDisplayListener listener;
 
         public static void Fetch() => available |= HeyzapAds.started;
-        public static bool IsAvailable() => available;
+        public static bool IsAvailable() => available && !Host.offline;
         public static void SetDisplayListener(AdDisplayListener displayListener) => listener = displayListener;
 
         public static void Show()
         {
-            if (!available) return;
+            if (!IsAvailable()) return;
             available = false;
             Debug.Log("Heyzap incentivized video shown");
             listener?.Invoke(viewerLeavesEarly ? "incentivized_result_incomplete" : "incentivized_result_complete", "");

@@ -70,7 +70,7 @@ public class AndroidAdMobController
 
     public void ShowRewardedVideo()
     {
-        if (!rewardedLoaded) return;
+        if (!rewardedLoaded || Host.offline) return;
         rewardedLoaded = false;
         Debug.Log("AdMob rewarded video shown: " + rewardedUnitId);
         OnRewardedVideoAdClosed?.Invoke();
@@ -103,7 +103,7 @@ public static class UM_AdManager
 
     public static void ShowInterstitialAd()
     {
-        if (!interstitialLoaded) return;
+        if (!interstitialLoaded || Host.offline) return;
         interstitialLoaded = false;
         Debug.Log("AdMob interstitial shown: " + GoogleMobileAdSettings.Instance.Android_InterstisialsUnitId);
         OnInterstitialClosed?.Invoke();
@@ -151,6 +151,9 @@ public class UM_InAppPurchaseManager
         IsConnected = true;
         OnBillingConnectFinished?.Invoke(new UM_BillingConnectionResult { isSuccess = true });
     }
+
+    // The host's part: the connection to the store is lost.
+    public void Disconnect() => IsConnected = false;
 
     public bool IsProductPurchased(string id) => owned.Contains(id);
 

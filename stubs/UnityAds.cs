@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized; a shown video reports what
+// Stand-in for Unity Ads (UnityEngine.Advertisements): ready once initialized and online; a shown video reports what
 // the viewer did, Finished unless a test sets viewerResult.
 using System;
 
@@ -23,11 +23,11 @@ namespace UnityEngine.Advertisements
             Debug.Log("Unity Ads started: " + gameId);
         }
 
-        public static bool IsReady(string zoneId = null) => isInitialized;
+        public static bool IsReady(string zoneId = null) => isInitialized && !Host.offline;
 
         public static void Show(string zoneId = null, ShowOptions options = null)
         {
-            if (!isInitialized) return;
+            if (!IsReady()) return;
             Debug.Log("Unity Ads video shown" + (zoneId == null ? "" : " in " + zoneId));
             options?.resultCallback?.Invoke(viewerResult);
         }

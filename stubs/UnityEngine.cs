@@ -233,6 +233,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Action> nextFrame = new List<Action>();
+        // The host's part: the device has no connection, so the ad networks have no ads to show.
+        public static bool offline;
 
         public static void RunFrame(float seconds)
         {
