@@ -42,7 +42,13 @@ foreach (var button in menu.transform.parent.Cast<Transform>().Select(t => t.Get
 var statistics = UnityEngine.Object.FindObjectOfType<PlayerStatistics>();
 Show("Player statistics", statistics.transform);
 Console.WriteLine($"  badge: {statistics.playerBadge.sprite?.name}, level filler: {statistics.playerLevelFiller.fillAmount:0.00}");
-Show("Leaderboard", UnityEngine.Object.FindObjectOfType<LeaderBoardManager>().transform);
+var leaderBoard = UnityEngine.Object.FindObjectOfType<LeaderBoardManager>();
+Show("Leaderboard", leaderBoard.transform);
+// The leaderboard and achievements buttons, after a first kill and a defused bomb.
+leaderBoard.ShowLeaderBoardUI();
+leaderBoard.SubmitAchievement("first_kill", false, 0);
+leaderBoard.SubmitAchievement("bombs_defused", true, 1);
+leaderBoard.ShowAchievementUI();
 // The main menu's free-cash button.
 manager.SpecialRewardedAds();
 Console.WriteLine("Cash: " + PlayerPrefs.GetInt("Cash", 0));
