@@ -32,8 +32,8 @@ namespace ChartboostSDK
         public static void setAutoCacheAds(bool autoCacheAds) { }
         public static void cacheInterstitial(CBLocation location) => Cache("interstitial", location);
         public static void cacheRewardedVideo(CBLocation location) => Cache("rewarded video", location);
-        public static bool hasInterstitial(CBLocation location) => !Host.offline && cached.Contains("interstitial " + location);
-        public static bool hasRewardedVideo(CBLocation location) => !Host.offline && cached.Contains("rewarded video " + location);
+        public static bool hasInterstitial(CBLocation location) => Has("interstitial", location);
+        public static bool hasRewardedVideo(CBLocation location) => Has("rewarded video", location);
 
         public static void showInterstitial(CBLocation location)
         {
@@ -52,9 +52,12 @@ namespace ChartboostSDK
             if (created) cached.Add(kind + " " + location);
         }
 
+        static bool Has(string kind, CBLocation location) => !Host.offline && cached.Contains(kind + " " + location);
+
         static bool Show(string kind, CBLocation location)
         {
-            if (Host.offline || !cached.Remove(kind + " " + location)) return false;
+            if (!Has(kind, location)) return false;
+            cached.Remove(kind + " " + location);
             Debug.Log("Chartboost " + kind + " shown at " + location);
             return true;
         }
