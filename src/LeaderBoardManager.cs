@@ -31,6 +31,13 @@ public class LeaderBoardManager : MonoBehaviour
        
     }
 
+    void OnDisable()
+    {
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+        GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+    }
+
     void ActionConnectionResultReceived(GooglePlayConnectionResult result)
     {
         if (result.IsSuccess)
@@ -178,20 +185,21 @@ public class LeaderBoardManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// While connected, a new sprite is built from the small photo on every frame once the photo
-	/// exists. isAvatarLoaded limits the photo request to one per component instance, so a load
-	/// that never delivers is not requested again.
+	/// While connected with a player, a sprite is built from the small photo once the photo exists,
+	/// and again only when the photo changes. isAvatarLoaded limits the photo request to one per
+	/// component instance, so a load that never delivers is not requested again.
 	/// </summary>
 	void Update ()
     {
-        if (hasServices && UM_GameServiceManager.Instance.ConnectionSate == UM_ConnectionState.CONNECTED)
+        if (hasServices && UM_GameServiceManager.Instance.ConnectionSate == UM_ConnectionState.CONNECTED && UM_GameServiceManager.Instance.Player != null)
         {
             if (UM_GameServiceManager.Instance.Player.SmallPhoto != null)
             {
                 Texture2D tex = UM_GameServiceManager.Instance.Player.SmallPhoto;
                
                // Centre pivot, 100 pixels per unit.
-               PlayerIcon.overrideSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(00.5f, 00.5f),100);
+               if (PlayerIcon.overrideSprite == null || PlayerIcon.overrideSprite.texture != tex)
+                   PlayerIcon.overrideSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(00.5f, 00.5f),100);
             }
             else
             {

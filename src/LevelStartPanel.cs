@@ -30,6 +30,7 @@ public class LevelStartPanel : MonoBehaviour
     }
     private void OnDisable()
     {
+        CancelInvoke("StopTime");
         Time.timeScale = 1;
     }
     // Update is called once per frame

@@ -3,7 +3,7 @@ using UnityEngine;
 public class MarkerPoint : MonoBehaviour
 {
     Vector3 initialPosition;
-    float scaleFactor;
+    float scaleFactor = -1.2f;
     void Start ()
     {
         // initialPosition holds the starting local scale, which the tween multiplies.

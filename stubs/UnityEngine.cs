@@ -169,6 +169,7 @@ namespace UnityEngine
         public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
 
         public void Invoke(string methodName, float time) => invokes.Add(new Pending { method = methodName, left = time });
+        public void CancelInvoke(string methodName) => invokes.RemoveAll(p => p.method == methodName);
 
         internal void RunInvokes(float deltaTime)
         {

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class LeaderBoardTests : GameTest
@@ -23,6 +24,10 @@ public class LeaderBoardTests : GameTest
         Run(0.5f);
         Assert.Equal("Connected", leaderBoard.PlayerName.text);
         Assert.Same(Services.Player.SmallPhoto, leaderBoard.PlayerIcon.overrideSprite.texture);
+
+        SceneManager.LoadScene("Empty");
+        Services.Disconnect();
+        Assert.Equal("Connected", leaderBoard.PlayerName.text);
     }
 
     [Fact]
@@ -36,7 +41,10 @@ public class LeaderBoardTests : GameTest
         Assert.NotNull(Services.Player.SmallPhoto);
         Assert.Null(leaderBoard.PlayerIcon.overrideSprite);
         Host.RunFrame(Frame);
-        Assert.NotNull(leaderBoard.PlayerIcon.overrideSprite);
+        var avatar = leaderBoard.PlayerIcon.overrideSprite;
+        Assert.NotNull(avatar);
+        Host.RunFrame(Frame);
+        Assert.Same(avatar, leaderBoard.PlayerIcon.overrideSprite);
 
         Services.Disconnect();
         Services.Connect();

@@ -85,6 +85,12 @@ public class SceneTests : GameTest
         Assert.Equal(0, Time.timeScale);
         panel.gameObject.SetActive(false);
         Assert.Equal(1, Time.timeScale);
+
+        panel.gameObject.SetActive(true);
+        Run(0.5f);
+        panel.gameObject.SetActive(false);
+        Run(1);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -150,10 +156,10 @@ public class SceneTests : GameTest
         Host.RunFrame(Frame);
 
         Host.RunFrame(Frame);
-        Assert.Equal(0, marker.transform.localScale.x, 4);
+        Assert.Equal(1.2f, marker.transform.localScale.x, 4);
         Host.RunFrame(Frame);
         Assert.Equal(1, marker.transform.localScale.x, 4);
         Host.RunFrame(Frame);
-        Assert.Equal(0, marker.transform.localScale.x, 4);
+        Assert.Equal(1.2f, marker.transform.localScale.x, 4);
     }
 }
