@@ -2,18 +2,17 @@ using UnityEngine;
 
 public class MarkerPoint : MonoBehaviour
 {
-    Vector3 initialPosition;
+    Vector3 initialScale;
     float scaleFactor = -1.2f;
     void Start ()
     {
-        // initialPosition holds the starting local scale, which the tween multiplies.
-        initialPosition = transform.localScale; 
+        initialScale = transform.localScale; 
         updatePoint();
     }
 
     void updatePoint()
     {
         scaleFactor = -scaleFactor;
-        LeanTween.scale(gameObject, initialPosition * scaleFactor, Time.deltaTime).setEase(LeanTweenType.pingPong);
+        LeanTween.scale(gameObject, initialScale * scaleFactor, Time.deltaTime).setEase(LeanTweenType.pingPong);
     }
 }
