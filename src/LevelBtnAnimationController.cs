@@ -15,7 +15,7 @@ public class LevelBtnAnimationController : MonoBehaviour
     /// Fades alpha to 1 at 1.5 per second, then starts decreaseOpacity; the two coroutines keep
     /// handing over until OnDisable stops them.
     /// </summary>
-    IEnumerator increasEOpacity()
+    IEnumerator increaseOpacity()
     {
         Color col = GetComponent<Image>().color;
         while(col.a!=1)
@@ -37,7 +37,7 @@ public class LevelBtnAnimationController : MonoBehaviour
             GetComponent<Image>().color = col;
             yield return null;
         }
-        StartCoroutine(increasEOpacity());
+        StartCoroutine(increaseOpacity());
     }
     private void OnDisable()
     {
