@@ -341,7 +341,7 @@ public class IntegrationManager : MonoBehaviour
                 if (NeedPopup)
                 {
 
-                    GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                    GameObject MyPopup = Instantiate(PopUpObj);
                     MyPopup.name = "MyPopup";
                     MyPopup.transform.SetParent(CanvasObj.transform, false);
                     MyPopup.GetComponent<GenericPopUp>().setPopUp("Get your reward", "You have completed the video, collect your reward of (Unity)", "Collect", "ok");
@@ -359,7 +359,7 @@ public class IntegrationManager : MonoBehaviour
                 {
 
 
-                    GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                    GameObject MyPopup = Instantiate(PopUpObj);
                     MyPopup.name = "MyPopup";
                     MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -372,7 +372,7 @@ public class IntegrationManager : MonoBehaviour
                 {
 
 
-                    GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                    GameObject MyPopup = Instantiate(PopUpObj);
                     MyPopup.name = "MyPopup";
                     MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -477,7 +477,7 @@ public class IntegrationManager : MonoBehaviour
                     {
 
 
-                        GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                        GameObject MyPopup = Instantiate(PopUpObj);
                         MyPopup.name = "MyPopup";
                         MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -490,7 +490,7 @@ public class IntegrationManager : MonoBehaviour
                     {
 
 
-                        GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                        GameObject MyPopup = Instantiate(PopUpObj);
                         MyPopup.name = "MyPopup";
                         MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -507,7 +507,7 @@ public class IntegrationManager : MonoBehaviour
             {
 
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -594,7 +594,7 @@ public class IntegrationManager : MonoBehaviour
 
         else
         {
-            GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+            GameObject MyPopup = Instantiate(PopUpObj);
             MyPopup.name = "MyPopup";
             MyPopup.transform.SetParent(CanvasObj.transform, false);
             MyPopup.GetComponent<GenericPopUp>().setPopUp("Video Not Available", "Please Check your Internet Connection", "OK", "ok");
@@ -885,7 +885,7 @@ public class IntegrationManager : MonoBehaviour
             if (NeedPopup)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -897,7 +897,7 @@ public class IntegrationManager : MonoBehaviour
             if (NeedPopup)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
 
@@ -913,7 +913,7 @@ public class IntegrationManager : MonoBehaviour
         {
             string purchasedmsg = string.Empty;
 
-            var MyPopup = Instantiate(PopUpObj) as GameObject;
+            var MyPopup = Instantiate(PopUpObj);
             var mmc1 = FindObjectOfType<MainMenuController>();
             if (result.product.id == "cp_1")
             {
@@ -963,7 +963,7 @@ public class IntegrationManager : MonoBehaviour
             if (NeedPopup)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
                 string msg = "Inapp manager not initiated (Inapp)";
@@ -982,7 +982,7 @@ public class IntegrationManager : MonoBehaviour
                 if (NeedPopup)
                 {
 
-                    GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                    GameObject MyPopup = Instantiate(PopUpObj);
                     MyPopup.name = "MyPopup";
                     MyPopup.transform.SetParent(CanvasObj.transform, false);
                     string msg = "You have already purchased this product: " + InAppID + " (Inapp)";
@@ -1000,7 +1000,7 @@ public class IntegrationManager : MonoBehaviour
             if (NeedPopup)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
                 string msg = "Inapp manager not initiated (Inapp)";
@@ -1021,7 +1021,7 @@ public class IntegrationManager : MonoBehaviour
             if (NeedPopup)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
                 string msg = "Inapp manager not initiated (Inapp)";
@@ -1053,7 +1053,7 @@ public class IntegrationManager : MonoBehaviour
             if (notificationid >= 1)
             {
 
-                GameObject MyPopup = Instantiate(PopUpObj) as GameObject;
+                GameObject MyPopup = Instantiate(PopUpObj);
                 MyPopup.name = "MyPopup";
                 MyPopup.transform.SetParent(CanvasObj.transform, false);
                 string msg = "App was laucnhed with notification id: " + notificationid.ToString() + " (Local Notifications)";
