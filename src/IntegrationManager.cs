@@ -914,22 +914,22 @@ public class IntegrationManager : MonoBehaviour
             string purchasedmsg = string.Empty;
 
             var MyPopup = Instantiate(PopUpObj);
-            var mmc1 = FindObjectOfType<MainMenuController>();
+            var mmc = FindObjectOfType<MainMenuController>();
             if (result.product.id == "cp_1")
             {
-                mmc1.addCashAfterPurchasing(4000, false);
+                mmc.addCashAfterPurchasing(4000, false);
                 purchasedmsg = "4000 cash is added to your game";
             }
             else
             if (result.product.id == "cp_2")
             {
-                mmc1.addCashAfterPurchasing(10000, false);
+                mmc.addCashAfterPurchasing(10000, false);
                 purchasedmsg = "10000 cash is added to your game";
             }
             else
             if (result.product.id == "unlock_all")
             {
-                mmc1.addCashAfterPurchasing(999999, true);
+                mmc.addCashAfterPurchasing(999999, true);
                 PlayerPrefs.SetString("RemoveAds", "true");
                 PlayerPrefs.SetInt("LevelsCleared", 15);
                 purchasedmsg = "Congrats..! you have unlimited cash, removed ads and unlocked all levels";
@@ -937,7 +937,7 @@ public class IntegrationManager : MonoBehaviour
             else
             if (result.product.id == "offerpack_1")
             {
-                mmc1.addCashAfterPurchasing(10000, false);
+                mmc.addCashAfterPurchasing(10000, false);
                 purchasedmsg = "Special Offer Availed..! 10000 cash is added to your game";
             }
             else
