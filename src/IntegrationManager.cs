@@ -1032,9 +1032,7 @@ public class IntegrationManager : MonoBehaviour
     }
     public string getLocalizePrice(string ProductID)
     {
-        string msg = string.Empty;
-        msg = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
-        return msg;
+        return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(ProductID).LocalizedPrice;
     }
 
     [SpaceAttribute(10)]
