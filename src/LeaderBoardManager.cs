@@ -80,7 +80,7 @@ public class LeaderBoardManager : MonoBehaviour
     {
         hiScore = PlayerPrefs.GetInt("Score", 0);
        
-        UM_GameServiceManager.Instance.SubmitScore(LeaderBoard, (long)hiScore);
+        UM_GameServiceManager.Instance.SubmitScore(LeaderBoard, hiScore);
     }
 
     public void ProfileAction()
