@@ -199,7 +199,7 @@ public class LeaderBoardManager : MonoBehaviour
                
                // Centre pivot, 100 pixels per unit.
                if (PlayerIcon.overrideSprite == null || PlayerIcon.overrideSprite.texture != tex)
-                   PlayerIcon.overrideSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(00.5f, 00.5f),100);
+                   PlayerIcon.overrideSprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f),100);
             }
             else
             {
